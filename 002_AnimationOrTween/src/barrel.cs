@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+public class barrel : MonoBehaviour {
+	GameObject bar;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	
+	void OnCollisionEnter(Collision collision) {
+		if(collision.transform.name  == "BigFoot"){
+			rigidbody.AddForce(-(Camera.main.transform.position - transform.position).normalized * 3, ForceMode.Impulse);
+			SoundHandler.ishitBarrels = true;
+			bar = Instantiate(Resources.Load("Prefabs/CFX_Hit_A Red+RandomText"), new Vector3(collision.transform.position.x,collision.transform.position.y + 1f,collision.transform.position.z), Quaternion.identity)as GameObject;
+			StartCoroutine("destroyParticle");
+		}
+
+	}
+	
+	IEnumerator destroyParticle(){
+		yield return new WaitForSeconds(0.7f);
+		Destroy(bar);
+		StopCoroutine("destroyParticle");
+	}
+
+}
