@@ -117,7 +117,7 @@ public class V2DInputController : MonoBehaviour
 		{
 			vs = 1f;
 		}else{
-		if (gasClick == true && Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (gasClick == true && Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			this.brakeSound.Stop();
 			isBrakeSoundPlay = false;
@@ -291,7 +291,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void brakeOn()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			this.brakeClick = true;
 			this.obj_btn_BackForce.GetComponent<UISprite>().spriteName = "gas";
@@ -300,7 +300,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void brakeOff()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			this.brakeClick = false;
 			this.obj_btn_BackForce.GetComponent<UISprite>().spriteName = "gas1";
@@ -309,7 +309,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void backBrakeOn()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			SoundHandler.iscarFlip =true;
 			this.backBrakeClick = true;
@@ -319,7 +319,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void backBrakeOff()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			this.backBrakeClick = false;
 			this.obj_backWheel.GetComponent<UISprite>().spriteName = "hil_right_unselect";
@@ -328,7 +328,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void frontBrakeOn()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			SoundHandler.iscarFlip =true;
 			this.frontBrakeClick = true;
@@ -346,7 +346,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void gasOn()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			gasClick = true;
 			this.obj_btn_FwdForce.GetComponent<UISprite>().spriteName = "race";
@@ -355,7 +355,7 @@ public class V2DInputController : MonoBehaviour
 
 	private void gasOff()
 	{
-		if (Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			gasClick = false;
 			this.obj_btn_FwdForce.GetComponent<UISprite>().spriteName = "race_1";
@@ -368,7 +368,7 @@ public class V2DInputController : MonoBehaviour
 	{
 		// A jump needs ground contact; the 7000 force is applied upward along the vehicle's up
 		// axis at its centre of mass, so it lifts without adding spin.
-		if (IsGrounded && Vehicle2D.gamestate == Vehicle2D.GameState.Play)
+		if (IsGrounded && Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
 			SoundHandler.isJump =true;
 				this.obj_btnJump.GetComponent<UISprite>().spriteName = "hil_jump_select";
