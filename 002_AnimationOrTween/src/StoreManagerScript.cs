@@ -11,6 +11,8 @@ public class StoreManagerScript : MonoBehaviour
     void Start()
     {
         DontDestroyOnLoad(gameObject);
+        Items = new string[]{"com.veldeno.games.hillclimbracing1000coins", "com.veldeno.games.hillclimbracing2000coins", "com.veldeno.games.hillclimbracing5000coins", "com.veldeno.games.hillclimbracing10000coins", "com.veldeno.games.hillclimbracing20000coins", "com.veldeno.games.hillclimbracing50000coins"};
+        ItemsPrice = new int[]{1000, 2000, 5000, 10000, 20000, 50000};
     	if (!PlayerPrefs.HasKey("TotalCoinStatusValue"))
         {
             PlayerPrefs.SetInt("TotalCoinStatusValue", 0);
