@@ -70,11 +70,14 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return self; } set { SetActive(value); } }
 
+		/// <summary>Waking what becomes active; what becomes inactive leaves its contacts.</summary>
 		public void SetActive(bool value)
 		{
 			self = value;
 			if (value && inWorld && !destroyed)
 				Engine.Awaken(this, true);
+			if (!value)
+				Physics.contacts.RemoveWhere(p => !p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy);
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
