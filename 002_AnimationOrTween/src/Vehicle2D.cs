@@ -909,7 +909,8 @@ public class Vehicle2D : MonoBehaviour {
 		
 		// The first positive score is stored and submitted. After that, only a strictly higher
 		// score is. With no key and a score of 0, GetInt returns 0 and 0 > 0 fails, so only the
-		// game-over page shows. Both paths end with that page shown.
+		// game-over page shows. A new best opens the score board, whose close and OK lead back to
+		// that page.
 		if (!PlayerPrefs.HasKey("Old_Score") && score > 0)
 			{
 			PlayerPrefs.SetInt ("Old_Score", score);
@@ -964,7 +965,8 @@ public class Vehicle2D : MonoBehaviour {
 	public void SetSubmitScore_On()
 	{
 		NGUITools.SetActive(obj_gameOverPage, false);
-		SetSubmitScore_Off ();
+		NGUITools.SetActive(panel_score, true);
+		panel_score.GetComponent<SubmitScoreUI>().SetStart();
 	}
 	
 	public void SetSubmitScore_Off()
