@@ -151,7 +151,7 @@ public class DrivingTests
 		GameObject coin = Find("coin_1");
 		Assert.True(coin.animation.IsPlaying("CoinGoUp"));
 		Assert.False(coin.GetComponent<Collider>().enabled);
-		Assert.InRange(coin.renderer.material.color.a, 0, 0.9f);
+		Assert.InRange(coin.GetComponent<Renderer>().material.color.a, 0, 0.9f);
 
 		DriveTo(17);
 		Assert.Equal(0.8f, Fill("HealthMeter"), 4);
@@ -177,7 +177,7 @@ public class DrivingTests
 		DriveTo(43);
 		Assert.True(Script<Rigidbody>("Vlc").velocity.z > 0);
 		Assert.True(Reports.Contains("sound: hitBarrels") && Reports.Contains("sound: hitVlc"));
-		Assert.Equal(Time.time * 0.4f, Find("Background").renderer.material.mainTextureOffset.x, 4);
+		Assert.Equal(Time.time * 0.4f, Script<Renderer>("Background").material.mainTextureOffset.x, 4);
 	}
 
 	[Fact]

@@ -27,6 +27,7 @@ static class Game
 	{
 		foreach (var field in statics) field.Key.SetValue(null, field.Value);
 		MainPanelActivity.ctx = new MainPanelActivity();
+		if (Prefs != null) File.Delete(Prefs);
 		Prefs = Path.GetTempFileName();
 		File.WriteAllText(Prefs, prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);

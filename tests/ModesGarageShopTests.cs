@@ -46,6 +46,16 @@ public class ModesGarageShopTests
 		Assert.Equal("Scene_Garage", Application.loadedLevelName);
 	}
 
+	static void BuyAndSelect(int coins, string options, int slot)
+	{
+		PlayerPrefs.SetInt("Total_Coins", coins);
+		Tap("UI Root", "Clicked_Get" + options + "Options");
+		Tap("UI Root", "Clicked_" + options + "_" + slot);
+		Tap("UI Root", "Clicked_Buy");
+		Tap("UI Root", "Clicked_" + options + "_" + slot);
+		Tap("UI Root", "Clicked_Ok_" + options);
+	}
+
 	[Fact]
 	public void J7_garage_buys_selects_and_keeps_upgrades()
 	{
@@ -70,27 +80,13 @@ public class ModesGarageShopTests
 		Assert.True(Find("Options_TopSpeed").animation.IsPlaying("Options_Out"));
 		Assert.True(Script<Collider>("Background/Button_Exit").enabled);
 
-		PlayerPrefs.SetInt("Total_Coins", 6000);
-		Tap("UI Root", "Clicked_GetTextureOptions");
-		Tap("UI Root", "Clicked_Texture_2");
-		Tap("UI Root", "Clicked_Buy");
-		Tap("UI Root", "Clicked_Texture_2");
+		BuyAndSelect(6000, "Texture", 2);
 		Assert.Equal(2, Int("currentTexture"));
 		Assert.Equal("carBody_Mode3", Script<Renderer>("BigFoot/Graphics/body/bug").sharedMaterial.textures["_MainTex"].name);
-		Tap("UI Root", "Clicked_Ok_Texture");
-		PlayerPrefs.SetInt("Total_Coins", 1000);
-		Tap("UI Root", "Clicked_GetTyreOptions");
-		Tap("UI Root", "Clicked_Tyre_1");
-		Tap("UI Root", "Clicked_Buy");
-		Tap("UI Root", "Clicked_Tyre_1");
+		BuyAndSelect(1000, "Tyre", 1);
 		Assert.Equal(1, Int("currentTire"));
 		Assert.Equal("carTyres_Mode2", Script<Renderer>("wh1").sharedMaterial.textures["_MainTex"].name);
-		Tap("UI Root", "Clicked_Ok_Tyre");
-		PlayerPrefs.SetInt("Total_Coins", 2000);
-		Tap("UI Root", "Clicked_GetSteerOptions");
-		Tap("UI Root", "Clicked_Steer_1");
-		Tap("UI Root", "Clicked_Buy");
-		Tap("UI Root", "Clicked_Steer_1");
+		BuyAndSelect(2000, "Steer", 1);
 		Assert.Equal(1, Int("currentBoostValue"));
 
 		Menu(System.IO.File.ReadAllText(Prefs));
@@ -193,14 +189,20 @@ public class ModesGarageShopTests
 		Assert.True(Shown("Panel_CoinsPackageScreen"));
 	}
 
-	[Fact]
-	public void J17_a_paid_purchase_is_credited_once()
+	/// <summary>With the shop open on 10 coins, the billing side reports a purchase.</summary>
+	static void BillingReports(string productId)
 	{
 		Menu("int Total_Coins = 10\n");
 		Tap("UI Root", "moreCoins");
 		Tap("UI Root", "moreCoinsClick");
-		PlayerPrefs.SetString("ProductID", "com.veldeno.games.hillclimbracing5000coins");
+		PlayerPrefs.SetString("ProductID", productId);
 		Frame();
+	}
+
+	[Fact]
+	public void J17_a_paid_purchase_is_credited_once()
+	{
+		BillingReports("com.veldeno.games.hillclimbracing5000coins");
 		Assert.Equal(5010, Int("Total_Coins"));
 		Assert.Equal(5000, Int("TotalCoinStatusValue"));
 		Assert.Equal(5000, Int("5K"));
@@ -213,11 +215,7 @@ public class ModesGarageShopTests
 	[Fact]
 	public void J17_a_purchase_id_of_no_pack_credits_nothing()
 	{
-		Menu("int Total_Coins = 10\n");
-		Tap("UI Root", "moreCoins");
-		Tap("UI Root", "moreCoinsClick");
-		PlayerPrefs.SetString("ProductID", "com.example.other");
-		Frame();
+		BillingReports("com.example.other");
 		Assert.Equal(10, Int("Total_Coins"));
 		Assert.Equal(0, Int("TotalCoinStatusValue"));
 		Assert.Equal("10", Text("TotalCoinStatusPrice"));

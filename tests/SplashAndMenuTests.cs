@@ -23,7 +23,7 @@ public class SplashAndMenuTests
 
 		Start(System.IO.File.ReadAllText(Prefs));
 		Assert.Equal("menuScene", Application.loadedLevelName);
-		Assert.False(Script<gamelogic_engine>("gamelogic_engine").PrivacyPolicy_Prompt.activeSelf);
+		Assert.False(Script<gamelogic_engine>("gamelogic_engine").PrivacyPolicy_Prompt.self);
 	}
 
 	[Fact]

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public Color color = new Color(1, 1, 1, 1);
 		public Vector2 mainTextureOffset;
 
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name;
 			color = source.color;
@@ -95,7 +95,7 @@ namespace UnityEngine
 		public ParticleSystemRenderMode renderMode;
 	}
 
-	public enum TransparencySortMode { Default, Perspective }
+	public enum TransparencySortMode { Perspective }
 
 	public class Camera : Behaviour
 	{

@@ -51,7 +51,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Report(string line)
+		internal static void Report(string line)
 		{
 			Reports.Add(line);
 			Output.WriteLine(line);

@@ -57,7 +57,8 @@ namespace UnityEngine
 		/// <summary>An active object by name, or by a path A/B/C whose last names match its own and its parents'.</summary>
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && Ends(o.transform, name.Split('/'), name.Split('/').Length));
+			string[] names = name.Split('/');
+			return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && Ends(o.transform, names, names.Length));
 		}
 
 		static bool Ends(Transform t, string[] names, int n)
@@ -66,7 +67,6 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return self; } set { SetActive(value); } }
 
@@ -85,7 +85,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public void SendMessage(string methodName, object value)
 		{
@@ -134,7 +133,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform _parent;
 		public Vector3 localPosition;
-		public Vector3 localEulerAngles;
+		internal Vector3 localEulerAngles;
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent
@@ -163,7 +162,7 @@ namespace UnityEngine
 		}
 
 		public Quaternion localRotation { get { return new Quaternion(localEulerAngles); } set { localEulerAngles = Vector3.Wrap(value.euler); } }
-		public Quaternion rotation { get { return new Quaternion(eulerAngles); } set { eulerAngles = value.euler; } }
+		internal Quaternion rotation { get { return new Quaternion(eulerAngles); } set { eulerAngles = value.euler; } }
 		public Vector3 up { get { return Vector3.RotateZ(Vector3.up, eulerAngles.z); } }
 
 		public void Rotate(Vector3 eulerAngles)
