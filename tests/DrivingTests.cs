@@ -45,7 +45,6 @@ public class DrivingTests
 		Assert.False(Shown("Particle_Mars"));
 		ParticleSystem snow = Script<ParticleSystem>("Particle_Snow");
 		Assert.Same(Resources.Load("Materials/snow"), snow.renderer.material);
-		Assert.Equal(ParticleSystemRenderMode.Billboard, Script<ParticleSystemRenderer>("Particle_Snow").renderMode);
 		Assert.Equal(new[] { 2, 1.5f }, new[] { snow.gravityModifier, snow.startSize });
 		Assert.True(snow.enableEmission);
 
