@@ -224,11 +224,6 @@ namespace UnityEngine
 			if (w != null) r.until = Time.now + w.seconds - 1e-4f;
 		}
 
-		internal static GameObject ObjectOf(Object o)
-		{
-			return o as GameObject ?? ((Component)o).gameObject;
-		}
-
 		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			var source = original as GameObject;

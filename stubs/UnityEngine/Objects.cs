@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			Engine.ObjectOf(target).persistent = true;
+			(target as GameObject ?? ((Component)target).gameObject).persistent = true;
 		}
 	}
 
