@@ -196,6 +196,10 @@ public class GameFlowTests
 		Drive(1, "int Total_Coins = 1000\nint totalBoost = 0\nint Total_Hearts = 1\nint Old_Score = 500\n");
 		Tap("BigFoot", "buyBoost");
 		Tap("UI Root", "moreCoinsClick");
+		Tap("UI Root", "PlusButtonClick", "Plus_1");
+		Tap("UI Root", "OnBackbuttonClick");
+		Tap("UI Root", "moreCoinsClick");
+		Assert.Equal("1000", Text("TotalCoinStatusPrice"));
 		Tap("UI Root", "PlusButtonClick", "Plus_0");
 		Tap("UI Root", "BuyButtonClick", "Buy_0");
 		Assert.Equal(1, Int("totalBoost"));

@@ -187,6 +187,11 @@ public class ModesGarageShopTests
 		Tap("UI Root", "OnYesbuttonClick");
 		Assert.False(Shown("Panel_StorePromptScreen"));
 		Assert.True(Shown("Panel_CoinsPackageScreen"));
+		PlayerPrefs.SetString("ProductID", "com.veldeno.games.hillclimbracing1000coins");
+		Frame();
+		Assert.Equal("950", Text("TotalCoinStatusPrice"));
+		Tap("UI Root", "BuyButtonClick", "Buy_1");
+		Assert.Equal(new[] { 950, 1 }, new[] { Int("Total_Coins"), Int("Total_Hearts") });
 	}
 
 	/// <summary>With the shop open on 10 coins, the billing side reports a purchase.</summary>

@@ -109,12 +109,14 @@ public class StoreScript : MonoBehaviour
 
 	void Update()
 	{
-		// Another script raises the flag after changing the saved coins. The label is then
-		// refreshed once and the flag is cleared.
+		// Another script raises the flag after changing the saved coins. The total is then
+		// refreshed once, less what is in the cart, and the flag is cleared.
 		if(PlayerPrefs.HasKey("Total_Coins") && StoreManagerScript.isOnceUpdateValue)
 		{
 			StoreManagerScript.isOnceUpdateValue = false;
 			TotalCoinStatusValue = PlayerPrefs.GetInt("Total_Coins");
+			for(int i=0;i<CoinsTextTotalArray.Length;i++)
+				TotalCoinStatusValue = TotalCoinStatusValue - CoinsTextTotalArray[i];
 			TotalCoinStatusPrice.GetComponent<UILabel>().text = TotalCoinStatusValue.ToString();
 		}
 	}
@@ -411,11 +413,13 @@ public class StoreScript : MonoBehaviour
 	{
 		for(int i=0;i<TotalPriceArray.Length;i++)
 		{
+			TotalCoinStatusValue = TotalCoinStatusValue + CoinsTextTotalArray[i];
 			TotalPriceArray[i] = 0;
 			CoinsTextTotalArray[i] = CoinsTextPriceArray[i]*TotalPriceArray[i];
 			totalprice[i].GetComponent<UILabel>().text = TotalPriceArray[i].ToString();
 			coinstextprice[i].GetComponent<UILabel>().text = CoinsTextPriceArray[i]+" x "+ TotalPriceArray[i].ToString()+" = "+CoinsTextTotalArray[i];
 		}
+		TotalCoinStatusPrice.GetComponent<UILabel>().text = TotalCoinStatusValue.ToString();
 		NGUITools.SetActive(Panel_TransactionFailedScreen,false);
 		NGUITools.SetActive(Panel_TransactionPromptScreen,false);
 		NGUITools.SetActive(Panel_CoinsPackageScreen,false);

@@ -18,6 +18,7 @@ public class Vlc : MonoBehaviour {
 		if(collision.transform.name  == "BigFoot"){
 			rigidbody.AddForce(-(Camera.main.transform.position - transform.position).normalized * 15, ForceMode.Impulse);
 			SoundHandler.ishitVlc = true;
+			Destroy(vlcs);
 			vlcs = Instantiate(Resources.Load("Prefabs/CFX_GroundHit+Text"), new Vector3(collision.transform.position.x,collision.transform.position.y + 1f,collision.transform.position.z), Quaternion.identity)as GameObject;
 			StartCoroutine("destroyParticle");
 		}

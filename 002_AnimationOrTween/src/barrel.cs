@@ -18,6 +18,7 @@ public class barrel : MonoBehaviour {
 		if(collision.transform.name  == "BigFoot"){
 			rigidbody.AddForce(-(Camera.main.transform.position - transform.position).normalized * 3, ForceMode.Impulse);
 			SoundHandler.ishitBarrels = true;
+			Destroy(bar);
 			bar = Instantiate(Resources.Load("Prefabs/CFX_Hit_A Red+RandomText"), new Vector3(collision.transform.position.x,collision.transform.position.y + 1f,collision.transform.position.z), Quaternion.identity)as GameObject;
 			StartCoroutine("destroyParticle");
 		}
