@@ -1,6 +1,4 @@
-using System.Runtime;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 
 /// <summary>
