@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Turns the on-screen button state into vehicle torque (vs) and tilt (hs, hs2), and keeps engine
-/// and brake sounds in step with it.
+/// Turns the on-screen button state into vehicle torque and tilt, and keeps engine and brake sounds
+/// in step with it.
 /// </summary>
 public class V2DInputController : MonoBehaviour
 {
@@ -11,11 +11,11 @@ public class V2DInputController : MonoBehaviour
 
 	private float v;
 
-	private float vs;
+	private float throttle;
 
-	private float hs;
+	private float frontTilt;
 
-	private float hs2;
+	private float backTilt;
 
 	private Vehicle2D _vehicle;
 
@@ -113,7 +113,7 @@ public class V2DInputController : MonoBehaviour
 		// skipped.
 		if (Vehicle2D.isBoost)
 		{
-			vs = 1f;
+			throttle = 1f;
 		}else{
 		if (gasClick == true && Vehicle2D.gamestate == Vehicle2D.PLAY)
 		{
@@ -122,10 +122,10 @@ public class V2DInputController : MonoBehaviour
 			
 			// Throttle ramps from 0 to 1 over about one second of holding gas, and decays at the
 			// same rate when gas is released.
-			vs += Time.deltaTime;
-			if (vs > 1f)
+			throttle += Time.deltaTime;
+			if (throttle > 1f)
 			{
-				vs = 1f;
+				throttle = 1f;
 			}
 
 			if (PlayerPrefs.GetInt("muzic") == 1)
@@ -138,10 +138,10 @@ public class V2DInputController : MonoBehaviour
 		}
 		else
 		{
-			vs -= Time.deltaTime;
-			if (vs < 0f)
+			throttle -= Time.deltaTime;
+			if (throttle < 0f)
 			{
-				vs = 0f;
+				throttle = 0f;
 			}
 
 			if (brakeClick == false)
@@ -159,7 +159,7 @@ public class V2DInputController : MonoBehaviour
 		{
 			// The brake sound plays only while the vehicle still moves in the direction of the
 			// current torque.
-			if (this.HaveTheSameSign(base.rigidbody.velocity.x, this.vs))
+			if (this.HaveTheSameSign(base.rigidbody.velocity.x, this.throttle))
 			{
 				if (!this.brakeSound.isPlaying && IsGrounded)
 				{
@@ -198,11 +198,11 @@ public class V2DInputController : MonoBehaviour
 				isBrakeSoundPlay = false;
 			}
 
-			// While braking, vs ends up at -1 or below.
-			this.vs -= Time.deltaTime;
-			if (this.vs > -1f)
+			// While braking, throttle ends up at -1 or below.
+			this.throttle -= Time.deltaTime;
+			if (this.throttle > -1f)
 			{
-				this.vs = -1f;
+				this.throttle = -1f;
 			}
 			
 		}
@@ -216,50 +216,44 @@ public class V2DInputController : MonoBehaviour
 		{
 			// Each tilt value ramps at twice the throttle rate, reaching full scale in about half
 			// a second, and springs back to 0 when its button is released.
-			this.hs2 += Time.deltaTime * 2f;
-			bool flag2 = this.hs2 > 1f;
-			if (flag2)
+			this.backTilt += Time.deltaTime * 2f;
+			if (this.backTilt > 1f)
 			{
-				this.hs2 = 1f;
+				this.backTilt = 1f;
 			}
 		}
 		else
 		{
-			this.hs2 -= Time.deltaTime * 2f;
-			bool flag3 = this.hs2 < 0f;
-			if (flag3)
+			this.backTilt -= Time.deltaTime * 2f;
+			if (this.backTilt < 0f)
 			{
-				this.hs2 = 0f;
+				this.backTilt = 0f;
 			}
 		}
 		if (this.frontBrakeClick)
 		{
-			this.hs -= Time.deltaTime * 2f;
-			bool flag4 = this.hs < -1f;
-			if (flag4)
+			this.frontTilt -= Time.deltaTime * 2f;
+			if (this.frontTilt < -1f)
 			{
-				this.hs = -1f;
+				this.frontTilt = -1f;
 			}
 		}
 		else
 		{
-			this.hs += Time.deltaTime * 2f;
-			bool flag5 = this.hs > 0f;
-			if (flag5)
+			this.frontTilt += Time.deltaTime * 2f;
+			if (this.frontTilt > 0f)
 			{
-				this.hs = 0f;
+				this.frontTilt = 0f;
 			}
 		}
 		this.v = Input.GetAxis("Vertical");
 		this.h = Input.GetAxis("Horizontal");
-		this.vehicle.SetTorque(this.vs);
-		bool down = Input.GetKeyDown(KeyCode.Space);
-		if (down)
+		this.vehicle.SetTorque(this.throttle);
+		if (Input.GetKeyDown(KeyCode.Space))
 		{
 			this.vehicle.StepOnBrake();
 		}
-		bool up = Input.GetKeyUp(KeyCode.Space);
-		if (up)
+		if (Input.GetKeyUp(KeyCode.Space))
 		{
 			this.vehicle.ReleaseWheels();
 		}
@@ -267,10 +261,10 @@ public class V2DInputController : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		// SetTilt is called twice per physics step, once for each direction; hs is 0 to -1 and hs2
-		// is 0 to 1.
-		this.vehicle.SetTilt(this.hs);
-		this.vehicle.SetTilt(this.hs2);
+		// SetTilt is called twice per physics step, once for each direction; frontTilt is 0 to -1
+		// and backTilt is 0 to 1.
+		this.vehicle.SetTilt(this.frontTilt);
+		this.vehicle.SetTilt(this.backTilt);
 	}
 
 
@@ -278,8 +272,7 @@ public class V2DInputController : MonoBehaviour
 	{
 		get
 		{
-			bool flag = this._vehicle == null;
-			if (flag)
+			if (this._vehicle == null)
 			{
 				this._vehicle = base.GetComponent<Vehicle2D>();
 			}
