@@ -85,8 +85,8 @@ public class Vehicle2D : MonoBehaviour {
 	int old_score;
 
 	public GameObject Obj_TutorailPage;
-	public GameObject xx1;
-	public GameObject xx2;
+	public GameObject smokeTrail1;
+	public GameObject smokeTrail2;
 	public GameObject Big_foot_FwdWheel;
 	public GameObject Big_foot_BackWheel;
 	public GameObject Big_foot_Graphics;
@@ -193,12 +193,12 @@ public class Vehicle2D : MonoBehaviour {
 		int carBodyTexture = PlayerPrefs.GetInt ("currentTexture") ;
 		// Saved indices are 0-based but the resource names are 1-based. For example,
 		// currentTexture 0 loads "carBody_Mode1".
-		Texture carBody_tex = Resources.Load ("images/carBody_Mode" + ((int) carBodyTexture + 1)) as Texture;
+		Texture carBody_tex = Resources.Load ("images/carBody_Mode" + (carBodyTexture + 1)) as Texture;
 		// This changes the shared material asset, so every renderer using it gets this texture.
 		GameObject.Find ("BigFoot/Graphics/body/bug").transform.renderer.sharedMaterial.SetTexture ("_MainTex",carBody_tex);
 		
 		int carTyreTexture = PlayerPrefs.GetInt ("currentTire") ;
-		Texture carTyre_tex = Resources.Load ("images/carTyres_Mode" + ((int) carTyreTexture + 1)) as Texture;
+		Texture carTyre_tex = Resources.Load ("images/carTyres_Mode" + (carTyreTexture + 1)) as Texture;
 		GameObject.Find ("BigFoot/Back Wheel_Suspension/Back Wheel/wh1").transform.renderer.sharedMaterial.SetTexture ("_MainTex",carTyre_tex);
 		
 		//Boost Value					
@@ -374,7 +374,7 @@ public class Vehicle2D : MonoBehaviour {
 			isShowTutorial = false;
 		}
 		
-		currentTutScene = 1;
+		currentTutScene = tutScene_1;
 
 		
 		// switchTut runs even when the tutorial is hidden, so the page and buttons are ready for
@@ -457,10 +457,10 @@ public class Vehicle2D : MonoBehaviour {
 		// must clear isgameOver again.
 		if (gamestate == OVER && !isgameOver)
 		{
-			xx1 = Instantiate(Resources.Load("Prefabs/CFX_SmokeTrail"), base.transform.position, Quaternion.identity) as GameObject;
-			xx2 = Instantiate(Resources.Load("Prefabs/CFX_SmokeTrail"), base.transform.position, Quaternion.identity) as GameObject;
-			xx1.transform.parent = base.transform;
-			xx2.transform.parent = base.transform;
+			smokeTrail1 = Instantiate(Resources.Load("Prefabs/CFX_SmokeTrail"), base.transform.position, Quaternion.identity) as GameObject;
+			smokeTrail2 = Instantiate(Resources.Load("Prefabs/CFX_SmokeTrail"), base.transform.position, Quaternion.identity) as GameObject;
+			smokeTrail1.transform.parent = base.transform;
+			smokeTrail2.transform.parent = base.transform;
 			StartCoroutine ("carBlast");
 			isgameOver = true;
 		}
@@ -558,7 +558,7 @@ public class Vehicle2D : MonoBehaviour {
 	public Rigidbody physics {
 		get {
 			if (_physics == null){
-				_physics = (Rigidbody)gameObject.GetComponent<Rigidbody>();
+				_physics = gameObject.GetComponent<Rigidbody>();
 			}
 			return _physics;
 		}
@@ -887,8 +887,8 @@ public class Vehicle2D : MonoBehaviour {
 	
 	IEnumerator carBlast () {
 		yield return new WaitForSeconds(2f);		
-		Destroy(xx1);
-		Destroy(xx2);
+		Destroy(smokeTrail1);
+		Destroy(smokeTrail2);
 		
 		SoundHandler.isPlayerDeath = true;
 
