@@ -1,7 +1,3 @@
-using Endless2DTerrain;
-using UnityEngine;
-using AnimationOrTween;
-
 /// <summary>
 /// Says which end of the vehicle a wheel belongs to.
 /// </summary>
