@@ -54,11 +54,11 @@ public class Controller_Garage : MonoBehaviour
     int[] 		repair_TotalUnlocked 		= new int[4];
     int[] 		tyre_TotalUnlocked 			= new int[4];
 
-	int			speed_CurrentSelected					= new int ();
-	int			texture_CurrentSelected					= new int ();
-	int			steer_CurrentSelected					= new int ();
-	int			repair_CurrentSelected					= new int ();
-	int			tyre_CurrentSelected					= new int ();
+	int			speed_CurrentSelected;
+	int			texture_CurrentSelected;
+	int			steer_CurrentSelected;
+	int			repair_CurrentSelected;
+	int			tyre_CurrentSelected;
 
 
 	
@@ -123,10 +123,10 @@ public class Controller_Garage : MonoBehaviour
 
         // Loading runs in Awake so the saved unlocks and selections are in place before Start
         // calls SetInitials to draw them.
-        GetPrefabs();
+        GetPrefs();
     } 
 
-	void SetPrefabs ()
+	void SetPrefs ()
 	{
         PlayerPrefsX.SetIntArray("speed_TotalUnlocked", speed_TotalUnlocked);
         PlayerPrefsX.SetIntArray("texture_TotalUnlocked", texture_TotalUnlocked);
@@ -141,11 +141,11 @@ public class Controller_Garage : MonoBehaviour
         PlayerPrefs.SetInt("tyre_CurrentSelected", tyre_CurrentSelected);
 	}
 
-    void GetPrefabs ()
+    void GetPrefs ()
     {
         // Only the speed selection key is used to tell whether any garage data has been saved. The
         // unlock arrays and the other selections are assumed to have been written at the same
-        // moment by SetPrefabs.
+        // moment by SetPrefs.
         if (PlayerPrefs.HasKey ("speed_CurrentSelected"))
         {
             // The loaded arrays replace the four-slot defaults from Awake. The SetInitial loops
@@ -167,7 +167,7 @@ public class Controller_Garage : MonoBehaviour
         {
             // On first launch the defaults are stored: slot 0 of each category unlocked, every
             // selection 0. From then on HasKey takes the load branch.
-            SetPrefabs(); 
+            SetPrefs(); 
         }
     }
     #endregion
@@ -278,8 +278,8 @@ public class Controller_Garage : MonoBehaviour
 		        GameObject.Find("UI Root/Background/Button_HandleTexture/CurrentValue/Meter").transform.GetComponent<UISprite>().fillAmount = 0.25f*(i+1);
 				// Textures are named from 1, so slot i loads images/carBody_Mode(i+1). Changing
 				// sharedMaterial affects every renderer that shares the material.
-				Texture 	car_Isdle 	 							= Resources.Load ("images/carBody_Mode" + (i+1)) as Texture;
-				GameObject.Find("BigFoot/Graphics/body/bug").transform.renderer.sharedMaterial.SetTexture ("_MainTex", car_Isdle);
+				Texture 	carBody_tex 	 							= Resources.Load ("images/carBody_Mode" + (i+1)) as Texture;
+				GameObject.Find("BigFoot/Graphics/body/bug").transform.renderer.sharedMaterial.SetTexture ("_MainTex", carBody_tex);
             }
             else
             {
@@ -364,8 +364,8 @@ public class Controller_Garage : MonoBehaviour
 		        GameObject.Find("UI Root/Background/Button_HandleTyre/CurrentValue/Meter").transform.GetComponent<UISprite>().fillAmount = 0.25f*(i+1);
 				// Tyre slot i loads images/carTyres_Mode(i+1), and only the rear wheel object's
 				// shared material is set.
-				Texture 	car_Isdle 	 							= Resources.Load ("images/carTyres_Mode" + (i+1)) as Texture;
-				GameObject.Find("BigFoot/Back Wheel_Suspension/Back Wheel/wh1").transform.renderer.sharedMaterial.SetTexture ("_MainTex", car_Isdle);
+				Texture 	carTyre_tex 	 							= Resources.Load ("images/carTyres_Mode" + (i+1)) as Texture;
+				GameObject.Find("BigFoot/Back Wheel_Suspension/Back Wheel/wh1").transform.renderer.sharedMaterial.SetTexture ("_MainTex", carTyre_tex);
 
             }
             else
@@ -389,11 +389,10 @@ public class Controller_Garage : MonoBehaviour
 
         NGUITools.SetActive(Prompt_Buy, true);
         currentCost = cost;
-        // The displayed balance is read fresh from the saved coins, not taken from inAccount.
-        int tmp = PlayerPrefs.GetInt("Total_Coins");
 
         Prompt_Buy.transform.FindChild("itemCost/Label").transform.GetComponent<UILabel>().text = currentCost.ToString();
-        Prompt_Buy.transform.FindChild("inAccount/Label").transform.GetComponent<UILabel>().text = tmp.ToString();
+        // The displayed balance is read fresh from the saved coins, not taken from inAccount.
+        Prompt_Buy.transform.FindChild("inAccount/Label").transform.GetComponent<UILabel>().text = PlayerPrefs.GetInt("Total_Coins").ToString();
 
         Deactivate();
     }
@@ -471,25 +470,25 @@ public class Controller_Garage : MonoBehaviour
             case 0:
             Controller_StaticValues.totalCarValue = 1;
             speed_TotalUnlocked[0] = 1;
-            SetPrefab_Speed();
+            SetPref_Speed();
                 break;
         
             case 1:
             Controller_StaticValues.totalCarValue++;
             speed_TotalUnlocked[1] = 1;
-            SetPrefab_Speed();
+            SetPref_Speed();
                 break;
         
             case 2:
             speed_TotalUnlocked[2] = 1;
             Controller_StaticValues.totalCarValue++;
-            SetPrefab_Speed();
+            SetPref_Speed();
                 break;
         
             case 3:
             speed_TotalUnlocked[3] = 1;
             Controller_StaticValues.totalCarValue++;
-            SetPrefab_Speed();
+            SetPref_Speed();
                 break;
         
         }
@@ -507,22 +506,22 @@ public class Controller_Garage : MonoBehaviour
 
             case 0:
             texture_TotalUnlocked[0] = 1;
-            SetPrefab_Texture();
+            SetPref_Texture();
                 break;
         
             case 1:
             texture_TotalUnlocked[1] = 1;
-            SetPrefab_Texture();
+            SetPref_Texture();
                 break;
         
             case 2:
             texture_TotalUnlocked[2] = 1;
-            SetPrefab_Texture();
+            SetPref_Texture();
                 break;
         
             case 3:
             texture_TotalUnlocked[3] = 1;
-            SetPrefab_Texture();
+            SetPref_Texture();
                 break;
         
         }
@@ -538,22 +537,22 @@ public class Controller_Garage : MonoBehaviour
 
             case 0:
             steer_TotalUnlocked[0] = 1;
-            SetPrefab_Steer();
+            SetPref_Steer();
                 break;
         
             case 1:
             steer_TotalUnlocked[1] = 1;
-            SetPrefab_Steer();
+            SetPref_Steer();
                 break;
         
             case 2:
             steer_TotalUnlocked[2] = 1;
-            SetPrefab_Steer();
+            SetPref_Steer();
                 break;
         
             case 3:
             steer_TotalUnlocked[3] = 1;
-            SetPrefab_Steer();
+            SetPref_Steer();
                 break;
         
         }
@@ -569,22 +568,22 @@ public class Controller_Garage : MonoBehaviour
 
             case 0:
             repair_TotalUnlocked[0] = 1;
-            SetPrefab_Repair();
+            SetPref_Repair();
                 break;
         
             case 1:
             repair_TotalUnlocked[1] = 1;
-            SetPrefab_Repair();
+            SetPref_Repair();
                 break;
         
             case 2:
             repair_TotalUnlocked[2] = 1;
-            SetPrefab_Repair();
+            SetPref_Repair();
                 break;
         
             case 3:
             repair_TotalUnlocked[3] = 1;
-            SetPrefab_Repair();
+            SetPref_Repair();
                 break;
         
         }
@@ -599,22 +598,22 @@ public class Controller_Garage : MonoBehaviour
 
             case 0:
             tyre_TotalUnlocked[0] = 1;
-            SetPrefab_Tyre();
+            SetPref_Tyre();
                 break;
         
             case 1:
             tyre_TotalUnlocked[1] = 1;
-            SetPrefab_Tyre();
+            SetPref_Tyre();
                 break;
         
             case 2:
             tyre_TotalUnlocked[2] = 1;
-            SetPrefab_Tyre();
+            SetPref_Tyre();
                 break;
         
             case 3:
             tyre_TotalUnlocked[3] = 1;
-            SetPrefab_Tyre();
+            SetPref_Tyre();
                 break;
         
         }
@@ -685,7 +684,7 @@ public class Controller_Garage : MonoBehaviour
         if(speed_TotalUnlocked[0] == 1)
         {
             speed_CurrentSelected = 0;
-            SetPrefab_CurrentSelectedSpeed();
+            SetPref_CurrentSelectedSpeed();
         }
 
         SetInitial_Speed();
@@ -694,7 +693,7 @@ public class Controller_Garage : MonoBehaviour
     {
         if(speed_TotalUnlocked[1] == 1)
         {
-            speed_CurrentSelected = 1;SetPrefab_CurrentSelectedSpeed();
+            speed_CurrentSelected = 1;SetPref_CurrentSelectedSpeed();
             SetInitial_Speed();
         }
         else if(speed_TotalUnlocked[1] == 0)
@@ -711,7 +710,7 @@ public class Controller_Garage : MonoBehaviour
     {
         if(speed_TotalUnlocked[2] == 1)
         {
-            speed_CurrentSelected = 2;SetPrefab_CurrentSelectedSpeed();
+            speed_CurrentSelected = 2;SetPref_CurrentSelectedSpeed();
             SetInitial_Speed();
         }
         else
@@ -729,7 +728,7 @@ public class Controller_Garage : MonoBehaviour
         if(speed_TotalUnlocked[3] == 1)
         {
             speed_CurrentSelected = 3;
-            SetPrefab_CurrentSelectedSpeed();
+            SetPref_CurrentSelectedSpeed();
             SetInitial_Speed();
         }
         else
@@ -748,7 +747,7 @@ public class Controller_Garage : MonoBehaviour
         if(texture_TotalUnlocked[0] == 1)
         {
             texture_CurrentSelected = 0;
-            SetPrefab_CurrentSelectedTexture();
+            SetPref_CurrentSelectedTexture();
         }
 
         SetInitial_Texture();
@@ -757,7 +756,7 @@ public class Controller_Garage : MonoBehaviour
     {
         if(texture_TotalUnlocked[1] == 1)
         {
-            texture_CurrentSelected = 1;SetPrefab_CurrentSelectedTexture();
+            texture_CurrentSelected = 1;SetPref_CurrentSelectedTexture();
             SetInitial_Texture();
         }
         else if(texture_TotalUnlocked[1] == 0)
@@ -774,7 +773,7 @@ public class Controller_Garage : MonoBehaviour
         if(texture_TotalUnlocked[2] == 1)
         {
             texture_CurrentSelected = 2; 
-            SetPrefab_CurrentSelectedTexture();
+            SetPref_CurrentSelectedTexture();
             SetInitial_Texture();
         }
         else
@@ -792,7 +791,7 @@ public class Controller_Garage : MonoBehaviour
         if(texture_TotalUnlocked[3] == 1)
         {
             texture_CurrentSelected = 3; 
-            SetPrefab_CurrentSelectedTexture();
+            SetPref_CurrentSelectedTexture();
             SetInitial_Texture();
         }
         else
@@ -810,7 +809,7 @@ public class Controller_Garage : MonoBehaviour
         if(steer_TotalUnlocked[0] == 1)
         {
             steer_CurrentSelected = 0;
-            SetPrefab_CurrentSelectedSteer();
+            SetPref_CurrentSelectedSteer();
         }
 
         SetInitial_Steer();
@@ -819,7 +818,7 @@ public class Controller_Garage : MonoBehaviour
     {
         if(steer_TotalUnlocked[1] == 1)
         {
-            steer_CurrentSelected = 1;SetPrefab_CurrentSelectedSteer();
+            steer_CurrentSelected = 1;SetPref_CurrentSelectedSteer();
             SetInitial_Steer();
         }
         else if(steer_TotalUnlocked[1] == 0)
@@ -836,7 +835,7 @@ public class Controller_Garage : MonoBehaviour
         if(steer_TotalUnlocked[2] == 1)
         {
             steer_CurrentSelected = 2; 
-            SetPrefab_CurrentSelectedSteer();
+            SetPref_CurrentSelectedSteer();
             SetInitial_Steer();
         }
         else
@@ -854,7 +853,7 @@ public class Controller_Garage : MonoBehaviour
         if(steer_TotalUnlocked[3] == 1)
         {
             steer_CurrentSelected = 3; 
-            SetPrefab_CurrentSelectedSteer();
+            SetPref_CurrentSelectedSteer();
             SetInitial_Steer();
         }
         else
@@ -873,7 +872,7 @@ public class Controller_Garage : MonoBehaviour
         if(repair_TotalUnlocked[0] == 1)
         {
             repair_CurrentSelected = 0; 
-            SetPrefab_CurrentSelectedRepair();
+            SetPref_CurrentSelectedRepair();
         }
 
         SetInitial_Repair();
@@ -884,7 +883,7 @@ public class Controller_Garage : MonoBehaviour
         if(repair_TotalUnlocked[1] == 1)
         {
             repair_CurrentSelected = 1; 
-            SetPrefab_CurrentSelectedRepair();
+            SetPref_CurrentSelectedRepair();
             SetInitial_Repair();
         }
         else if(repair_TotalUnlocked[1] == 0)
@@ -902,7 +901,7 @@ public class Controller_Garage : MonoBehaviour
         if(repair_TotalUnlocked[2] == 1)
         {
             repair_CurrentSelected = 2; 
-            SetPrefab_CurrentSelectedRepair();
+            SetPref_CurrentSelectedRepair();
             SetInitial_Repair();
         }
         else
@@ -920,7 +919,7 @@ public class Controller_Garage : MonoBehaviour
         if(repair_TotalUnlocked[3] == 1)
         {
             repair_CurrentSelected = 3; 
-            SetPrefab_CurrentSelectedRepair();
+            SetPref_CurrentSelectedRepair();
             SetInitial_Repair();
         }
         else
@@ -939,7 +938,7 @@ public class Controller_Garage : MonoBehaviour
         if(tyre_TotalUnlocked[0] == 1)
         {
             tyre_CurrentSelected = 0;
-            SetPrefab_CurrentSelectedTyre();
+            SetPref_CurrentSelectedTyre();
         }
 
         SetInitial_Tyre();
@@ -950,7 +949,7 @@ public class Controller_Garage : MonoBehaviour
         if(tyre_TotalUnlocked[1] == 1)
         {
             tyre_CurrentSelected = 1; 
-            SetPrefab_CurrentSelectedTyre();
+            SetPref_CurrentSelectedTyre();
             SetInitial_Tyre();
         }
         else if(tyre_TotalUnlocked[1] == 0)
@@ -967,7 +966,7 @@ public class Controller_Garage : MonoBehaviour
         if(tyre_TotalUnlocked[2] == 1)
         {
             tyre_CurrentSelected = 2; 
-            SetPrefab_CurrentSelectedTyre();
+            SetPref_CurrentSelectedTyre();
             SetInitial_Tyre();
         }
         else
@@ -984,7 +983,7 @@ public class Controller_Garage : MonoBehaviour
         if(tyre_TotalUnlocked[3] == 1)
         {
             tyre_CurrentSelected = 3; 
-            SetPrefab_CurrentSelectedTyre();
+            SetPref_CurrentSelectedTyre();
             SetInitial_Tyre();
         }
         else
@@ -1296,44 +1295,44 @@ public class Controller_Garage : MonoBehaviour
     /// Each SetPrefab writes one key, so a purchase or selection is saved straight away without
     /// rewriting the other categories.
     /// </summary>
-    void SetPrefab_Speed()
+    void SetPref_Speed()
     {
         PlayerPrefsX.SetIntArray("speed_TotalUnlocked", speed_TotalUnlocked);
     }
-    void SetPrefab_Texture()
+    void SetPref_Texture()
     {
         PlayerPrefsX.SetIntArray("texture_TotalUnlocked", texture_TotalUnlocked);
     }
-    void SetPrefab_Steer()
+    void SetPref_Steer()
     {
         PlayerPrefsX.SetIntArray("steer_TotalUnlocked", steer_TotalUnlocked);
     }
-    void SetPrefab_Repair()
+    void SetPref_Repair()
     {
         PlayerPrefsX.SetIntArray("repair_TotalUnlocked", repair_TotalUnlocked);
     }
-    void SetPrefab_Tyre()
+    void SetPref_Tyre()
     {
         PlayerPrefsX.SetIntArray("tyre_TotalUnlocked", tyre_TotalUnlocked);
     }
 	
-    void SetPrefab_CurrentSelectedSpeed()
+    void SetPref_CurrentSelectedSpeed()
     {
         PlayerPrefs.SetInt("speed_CurrentSelected", speed_CurrentSelected);
     }
-    void SetPrefab_CurrentSelectedTexture()
+    void SetPref_CurrentSelectedTexture()
     {
         PlayerPrefs.SetInt("texture_CurrentSelected", texture_CurrentSelected);
     }
-    void SetPrefab_CurrentSelectedSteer()
+    void SetPref_CurrentSelectedSteer()
     {
         PlayerPrefs.SetInt("steer_CurrentSelected", steer_CurrentSelected);
     }
-    void SetPrefab_CurrentSelectedRepair()
+    void SetPref_CurrentSelectedRepair()
     {
         PlayerPrefs.SetInt("repair_CurrentSelected", repair_CurrentSelected);
     }
-    void SetPrefab_CurrentSelectedTyre()
+    void SetPref_CurrentSelectedTyre()
     {
         PlayerPrefs.SetInt("tyre_CurrentSelected", tyre_CurrentSelected);
     }
