@@ -46,10 +46,10 @@ public class MainMenu : MonoBehaviour
 			jo.Call("hideAds", false);
 		}
 
-		using (AndroidJavaClass jb = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
-		using (AndroidJavaObject jl = jb.GetStatic<AndroidJavaObject>("ctx"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("ctx"))
 		{
-			jl.Call("setAdLayout", 1, 0);
+			jo.Call("setAdLayout", 1, 0);
 		}
 
 		isClick = false;
@@ -217,7 +217,7 @@ public class MainMenu : MonoBehaviour
 		using (AndroidJavaClass jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("ctx"))
 		{
-			string is_login = jo.Call<string> ("ShareOption"," check it out 'Mad Evil Monster Car' -http://www.studio.example/links/friendlink.aspx?id="+gamelogic_engine.AppID);
+			jo.Call<string> ("ShareOption"," check it out 'Mad Evil Monster Car' -http://www.studio.example/links/friendlink.aspx?id="+gamelogic_engine.AppID);
 		}
 	}
 
@@ -236,17 +236,17 @@ public class MainMenu : MonoBehaviour
 
 		if (!is_login)
 		{
-			using (AndroidJavaClass js = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
-			using (AndroidJavaObject jt = js.GetStatic<AndroidJavaObject>("ctx"))
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				jt.Call("onSignInButtonClicked");
+				jo.Call("onSignInButtonClicked");
 			}
 		}
 		else{	
-			using (AndroidJavaClass jh = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
-			using (AndroidJavaObject jr = jh.GetStatic<AndroidJavaObject>("ctx"))
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				jr.Call("onShowLeaderboardsRequested");
+				jo.Call("onShowLeaderboardsRequested");
 			}
 		}
 	}
@@ -490,9 +490,9 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	void soundONOFF()
 	{
-		int no_of_frogs = PlayerPrefs.GetInt ("muzic");
+		int soundSetting = PlayerPrefs.GetInt ("muzic");
 
-		if (no_of_frogs == 0) {
+		if (soundSetting == 0) {
 
 			PlayerPrefs.SetInt ("muzic", 1);
 			obj_btn_Sound.GetComponent<UISprite>().spriteName = "hil_sound_on";
@@ -500,7 +500,7 @@ public class MainMenu : MonoBehaviour
 			// change at once.
 			gamelogic_engine._CheckSound = 1;
 
-		} else if (no_of_frogs == 1) {
+		} else if (soundSetting == 1) {
 			
 			PlayerPrefs.SetInt ("muzic", 0);
 			obj_btn_Sound.GetComponent<UISprite>().spriteName = "hil_sound_off";
