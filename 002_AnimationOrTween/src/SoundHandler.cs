@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SoundHandler : MonoBehaviour
 {
-	public static bool is_sound2;
+	public static bool isButtonClip;
 
 	public AudioClip Bg;
 	public AudioClip ButtonClip;
@@ -57,10 +57,10 @@ public class SoundHandler : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// is_sound2 is a one-shot request set elsewhere; it is cleared before playing so each
+		// isButtonClip is a one-shot request set elsewhere; it is cleared before playing so each
 		// request yields a single click.
-		if (is_sound2) {
-						is_sound2 = false;
+		if (isButtonClip) {
+						isButtonClip = false;
 						SoundControl ();
 				}
 
@@ -68,7 +68,7 @@ public class SoundHandler : MonoBehaviour
 		// checked once on start and once after each scene load.
 		if (SoundChange == false) {
 						SoundChange = true;
-						checkedOnceOnDisable ();
+						checkBackgroundMusic ();
 				}
 
 
@@ -157,7 +157,7 @@ public class SoundHandler : MonoBehaviour
 	/// Background music starts only in "menuScene", and only if Bg is not already the clip, so
 	/// returning to the menu does not restart a looping track.
 	/// </summary>
-	void checkedOnceOnDisable ()
+	void checkBackgroundMusic ()
 	{
 		if (Application.loadedLevelName == "menuScene") {
 						if (audio.clip != Bg) {
