@@ -240,8 +240,8 @@ public class StoreScript : MonoBehaviour
 		{
 			coinsamount[i].GetComponent<UILabel>().text = CoinsAmountArray[i];
 			coinsamountprice[i].GetComponent<UILabel>().text = CoinsAmountPriceArray[i];
-			packagetext[i].GetComponent<UILabel>().text = PackageTextArray[i].ToString();
-			BestDealText[i].GetComponent<UILabel>().text = BestDealTextArray[i].ToString();
+			packagetext[i].GetComponent<UILabel>().text = PackageTextArray[i];
+			BestDealText[i].GetComponent<UILabel>().text = BestDealTextArray[i];
 		}
 	}
 	

@@ -72,14 +72,14 @@ public class SubmitScoreUI : MonoBehaviour
 		this.IconId = UnityEngine.Random.Range(1, 11).ToString();
 		this.Character.GetComponent<UISprite>().spriteName = "character_" + this.IconId;
 		this.ScoreText = GameObject.Find("ScoreText");
-		this.ScoreText.GetComponent<UILabel>().text = this.ScoreId.ToString();
+		this.ScoreText.GetComponent<UILabel>().text = this.ScoreId;
 		this.SubmitButton = GameObject.Find("SubmitButton");
 
 		NGUITools.SetActive(this.NoticeBoardText, false);
 
 		this.DefaultNameText = GameObject.Find("DefaultNameText");
-		this.DefaultNameText.GetComponent<UILabel>().text = this.NameId.ToString();
-		this.NameText.GetComponent<UILabel>().text = this.NameId.ToString();
+		this.DefaultNameText.GetComponent<UILabel>().text = this.NameId;
+		this.NameText.GetComponent<UILabel>().text = this.NameId;
 		this.IconList = GameObject.Find("Icon List");
 		this.Panel_Score = GameObject.Find("Panel - SubmitBoard");
 		this.OkName = GameObject.Find("OkName");
@@ -88,7 +88,7 @@ public class SubmitScoreUI : MonoBehaviour
 		// input sprite stays visible and the edit button is hidden.
 		if (this.NameId != "Enter Name")
 		{
-			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId.ToString();
+			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId;
 			NGUITools.SetActive(this.NameSprite, false);
 		}
 		else
@@ -129,7 +129,6 @@ public class SubmitScoreUI : MonoBehaviour
 		{
 			if (this.W_submit_score.error == null && this.W_submit_score.isDone)
 			{
-				string W_result = this.W_submit_score.text;
 				this.Response = true;
 				NGUITools.SetActive(this.NoticeBoardText, true);
 				this.NoticeBoardText.GetComponent<UILabel>().text = "Submit Score Successfully!!!";
@@ -143,15 +142,14 @@ public class SubmitScoreUI : MonoBehaviour
 				NGUITools.SetActive(this.OkName, true);
 			}
 		}
-		catch (Exception ex)
+		catch (Exception)
 		{
-			Exception exception = ex;
 			this.Response = true;
 			NGUITools.SetActive(this.NoticeBoardText, true);
 			this.NoticeBoardText.GetComponent<UILabel>().text = "Please try after sometime...";
 			NGUITools.SetActive(this.OkName, true);
 			// The UI is updated before rethrowing, so the player still sees the failure message.
-			throw exception;
+			throw;
 		}
 	}
 
@@ -159,10 +157,7 @@ public class SubmitScoreUI : MonoBehaviour
 	{
 		// The avatar id is the text after the first underscore in the clicked object's name, so
 		// "icon_7" gives "7"; a name without an underscore throws IndexOutOfRangeException.
-		string[] words = go.name.Split(new char[]
-		{
-			"_"[0]
-		});
+		string[] words = go.name.Split('_');
 		this.IconId = words[1];
 		this.Character.GetComponent<UISprite>().spriteName = "character_" + this.IconId;
 	}
@@ -196,7 +191,7 @@ public class SubmitScoreUI : MonoBehaviour
 				NGUITools.SetActive(this.NameSprite, false);
 			}
 			NGUITools.SetActive(this.DefaultNameText, true);
-			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId.ToString();
+			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId;
 			if (NGUITools.GetActive(this.EditButton))
 			{
 				NGUITools.SetActive(this.EditButton, false);
@@ -230,12 +225,12 @@ public class SubmitScoreUI : MonoBehaviour
 	{
 		this.ScoreId = Vehicle2D.score.ToString();
         PlayerPrefs.SetString("ScoreId", this.ScoreId);
-		this.ScoreText.GetComponent<UILabel>().text = this.ScoreId.ToString();
+		this.ScoreText.GetComponent<UILabel>().text = this.ScoreId;
 		NGUITools.SetActive(this.NoticeBoardText, false);
 		NGUITools.SetActive(this.OkName, false);
 		 if (this.NameId != "Enter Name")
 		{
-			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId.ToString();
+			this.DefaultNameText.GetComponent<UILabel>().text = this.NameId;
 			NGUITools.SetActive(this.NameSprite, false);
 			NGUITools.SetActive(this.SubmitButton, true);
 			NGUITools.SetActive(this.EditButton, true);
