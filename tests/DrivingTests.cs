@@ -14,7 +14,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J8_gas_drives_the_truck_the_camera_follows_and_the_score_counts()
+	public void gas_drives_the_truck_the_camera_follows_and_the_score_counts()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");
@@ -32,7 +32,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J8_modes_put_their_theme_on_the_materials_and_particles()
+	public void modes_put_their_theme_on_the_materials_and_particles()
 	{
 		Drive(1);
 		Assert.Equal(new[] { "hil_green", "rock_forest", "grass_forest", "tree1_forest", "tree2_forest" },
@@ -72,14 +72,14 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J8_each_speed_level_has_its_torque_and_limits_and_covers_more_ground()
+	public void each_speed_level_has_its_torque_and_limits_and_covers_more_ground()
 	{
 		float[] ground = Enumerable.Range(0, 4).Select(GroundCovered).ToArray();
 		Assert.True(ground[0] < ground[1] && ground[1] < ground[2] && ground[2] < ground[3]);
 	}
 
 	[Fact]
-	public void J8_brake_slows_then_backs_and_the_tilts_turn_the_truck_opposite_ways()
+	public void brake_slows_then_backs_and_the_tilts_turn_the_truck_opposite_ways()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");
@@ -107,7 +107,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J8_a_jump_lifts_the_truck_from_the_floor_only()
+	public void a_jump_lifts_the_truck_from_the_floor_only()
 	{
 		Drive();
 		Tap("BigFoot", "jumpOn");
@@ -125,7 +125,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J8_space_locks_the_wheels_until_it_is_released()
+	public void space_locks_the_wheels_until_it_is_released()
 	{
 		Drive();
 		Key(KeyCode.Space);
@@ -139,7 +139,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J9_pickups_and_obstacles_along_the_track()
+	public void pickups_and_obstacles_along_the_track()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");
@@ -180,7 +180,7 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void J9_a_collected_coin_is_not_counted_twice()
+	public void a_collected_coin_is_not_counted_twice()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");

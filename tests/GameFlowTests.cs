@@ -14,7 +14,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J10_a_booster_fills_the_meter_boosts_drains_and_ends()
+	public void a_booster_fills_the_meter_boosts_drains_and_ends()
 	{
 		Drive();
 		Tap("BigFoot", "buyBoost");
@@ -47,7 +47,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J11_pause_replay_page_continue_restart_end_and_background()
+	public void pause_replay_page_continue_restart_end_and_background()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");
@@ -89,7 +89,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J11_a_first_pause_press_out_of_play_only_counts_and_the_next_resumes()
+	public void a_first_pause_press_out_of_play_only_counts_and_the_next_resumes()
 	{
 		Menu();
 		Tap("UI Root", "play");
@@ -104,7 +104,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J12_a_flip_ends_the_run_and_hearts_revive_it()
+	public void a_flip_ends_the_run_and_hearts_revive_it()
 	{
 		Drive();
 		Tap("BigFoot", "gasOn");
@@ -144,7 +144,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J12_five_dangers_end_the_run_and_too_few_hearts_open_the_heart_prompt()
+	public void five_dangers_end_the_run_and_too_few_hearts_open_the_heart_prompt()
 	{
 		Drive(1, "int Total_Coins = 0\nint Total_Hearts = 1\nint Old_Score = 500\n");
 		GameObject danger = Find("danger");
@@ -166,7 +166,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J13_the_tutorial_pages_after_play_and_not_again()
+	public void the_tutorial_pages_after_play_and_not_again()
 	{
 		Menu();
 		Tap("UI Root", "play");
@@ -191,7 +191,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J15_the_shop_from_the_prompts_fills_the_meter_or_revives_on_the_way_back()
+	public void the_shop_from_the_prompts_fills_the_meter_or_revives_on_the_way_back()
 	{
 		Drive(1, "int Total_Coins = 1000\nint totalBoost = 0\nint Total_Hearts = 1\nint Old_Score = 500\n");
 		Tap("BigFoot", "buyBoost");
@@ -225,7 +225,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void J3_interstitials_follow_the_interval_of_game_over_pages()
+	public void interstitials_follow_the_interval_of_game_over_pages()
 	{
 		Start("int PolicyAccepted = 1\nint Old_Score = 100000\n");
 		Wait(0.9f);

@@ -6,7 +6,7 @@ using static Game;
 public class ModesGarageShopTests
 {
 	[Fact]
-	public void J6_modes_are_chosen_prompted_bought_and_cancelled()
+	public void modes_are_chosen_prompted_bought_and_cancelled()
 	{
 		Menu("int Total_Coins = 999\n");
 		Tap("UI Root", "play");
@@ -57,7 +57,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J7_garage_buys_selects_and_keeps_upgrades()
+	public void garage_buys_selects_and_keeps_upgrades()
 	{
 		Menu("int Total_Coins = 5000\n");
 		Tap("UI Root", "mode1");
@@ -104,7 +104,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J7_a_locked_item_without_enough_coins_is_not_bought_and_cancel_closes_the_prompt()
+	public void a_locked_item_without_enough_coins_is_not_bought_and_cancel_closes_the_prompt()
 	{
 		Menu("int Total_Coins = 2999\n");
 		Tap("UI Root", "mode1");
@@ -122,7 +122,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J16_coin_packs_show_default_and_store_prices_and_close_to_the_menu()
+	public void coin_packs_show_default_and_store_prices_and_close_to_the_menu()
 	{
 		Menu();
 		Tap("UI Root", "moreCoins");
@@ -140,7 +140,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J15_cart_plus_minus_and_buy_in_the_shop_scene()
+	public void cart_plus_minus_and_buy_in_the_shop_scene()
 	{
 		Menu("int Total_Coins = 500\nint totalBoost = 5\nint Total_Hearts = 4\n");
 		Tap("UI Root", "moreCoins");
@@ -167,7 +167,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J15_not_enough_coins_opens_the_prompt_where_no_restores_and_yes_opens_the_packs()
+	public void not_enough_coins_opens_the_prompt_where_no_restores_and_yes_opens_the_packs()
 	{
 		Menu("int Total_Coins = 150\n");
 		Tap("UI Root", "moreCoins");
@@ -205,7 +205,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J17_a_paid_purchase_is_credited_once()
+	public void a_paid_purchase_is_credited_once()
 	{
 		BillingReports("com.veldeno.games.hillclimbracing5000coins");
 		Assert.Equal(5010, Int("Total_Coins"));
@@ -218,7 +218,7 @@ public class ModesGarageShopTests
 	}
 
 	[Fact]
-	public void J17_a_purchase_id_of_no_pack_credits_nothing()
+	public void a_purchase_id_of_no_pack_credits_nothing()
 	{
 		BillingReports("com.example.other");
 		Assert.Equal(10, Int("Total_Coins"));

@@ -29,7 +29,7 @@ public class ScoreBoardTests
 	}
 
 	[Fact]
-	public void J14_a_new_best_opens_the_board_which_posts_the_score()
+	public void a_new_best_opens_the_board_which_posts_the_score()
 	{
 		int port = FreePort();
 		using (var server = new ScoreServer(port))
@@ -71,7 +71,7 @@ public class ScoreBoardTests
 	}
 
 	[Fact]
-	public void J14_without_a_score_server_the_board_says_to_try_later()
+	public void without_a_score_server_the_board_says_to_try_later()
 	{
 		RunAndDie(FreePort());
 		Script<UILabel>("NameText").text = "Ada";
@@ -81,7 +81,7 @@ public class ScoreBoardTests
 	}
 
 	[Fact]
-	public void J14_a_score_of_0_is_saved_but_not_posted()
+	public void a_score_of_0_is_saved_but_not_posted()
 	{
 		int port = FreePort();
 		using (var server = new ScoreServer(port))

@@ -6,7 +6,7 @@ using static Game;
 public class SplashAndMenuTests
 {
 	[Fact]
-	public void J1_first_launch_asks_for_consent_and_a_second_launch_goes_straight_to_the_menu()
+	public void first_launch_asks_for_consent_and_a_second_launch_goes_straight_to_the_menu()
 	{
 		Start();
 		Assert.Equal(new[] { "hideAds(True)", "IntializeIntertital()", "setBuildForGplay(1)", "intailizeGPlusButton(0, 10, 0)",
@@ -27,7 +27,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J18_the_first_menu_saves_the_defaults_and_holds_one_coin_collector()
+	public void the_first_menu_saves_the_defaults_and_holds_one_coin_collector()
 	{
 		Start();
 		Tap("gamelogic_engine", "Privacy_Accept_Btn");
@@ -37,7 +37,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J18_a_saved_game_is_not_reset()
+	public void a_saved_game_is_not_reset()
 	{
 		Menu("int Total_Coins = 70\nint totalBoost = 1\n");
 		Assert.Equal(70, Int("Total_Coins"));
@@ -46,7 +46,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J2_escape_on_home_raises_the_exit_prompt_and_its_buttons_work()
+	public void escape_on_home_raises_the_exit_prompt_and_its_buttons_work()
 	{
 		Menu();
 		Key(KeyCode.Escape);
@@ -80,7 +80,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J4_sound_button_mutes_and_unmutes_the_music_and_the_effects()
+	public void sound_button_mutes_and_unmutes_the_music_and_the_effects()
 	{
 		Menu();
 		Assert.Contains("play: Bg (loop)", Reports);
@@ -102,7 +102,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J4_a_stored_sound_setting_other_than_0_or_1_is_left_alone()
+	public void a_stored_sound_setting_other_than_0_or_1_is_left_alone()
 	{
 		Menu("int muzic = 7\n");
 		Tap("UI Root", "soundONOFF");
@@ -111,7 +111,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J5_menu_pages_policy_palette_share_and_winner()
+	public void menu_pages_policy_palette_share_and_winner()
 	{
 		Menu();
 		Tap("UI Root", "play");
@@ -150,7 +150,7 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void J5_one_escape_closes_only_the_page_that_is_open()
+	public void one_escape_closes_only_the_page_that_is_open()
 	{
 		Menu();
 		Tap("UI Root", "help");
