@@ -37,7 +37,7 @@ public class gamelogic_engine : MonoBehaviour {
 	private float _size = 15;
 	public static int is_show_sticky;
 	private bool is_alternate_ads;
-	private int temp = 0;
+	private int swipeCounter = 0;
 
 	private void Awake() 
 	{
@@ -266,21 +266,21 @@ public class gamelogic_engine : MonoBehaviour {
 	{
 		if(is_show_prompt)
 		{
-			// With temp counted once per frame while the prompt is shown, frames 0 to 29 show
-			// download_games and 30 to 51 show more_games before it wraps to 0.
-			if(temp >= 30)
+			// With swipeCounter counted once per frame while the prompt is shown, frames 0 to 29
+			// show download_games and 30 to 51 show more_games before it wraps to 0.
+			if(swipeCounter >= 30)
 			{
 				games = more_games;
 			}
-			else if(temp < 30)
+			else if(swipeCounter < 30)
 			{
 				games = download_games;
 			}
-			if(temp > 50)
+			if(swipeCounter > 50)
 			{
-				temp = 0;
+				swipeCounter = 0;
 			}
-			temp ++;
+			swipeCounter ++;
 		}
 	}
 }
